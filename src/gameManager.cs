@@ -51,6 +51,7 @@ public class gameManager : MonoBehaviour
 
     public void backMenu(){
         // Build index 0 is the menu scene.
+        Time.timeScale = 1;
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
     }
 
