@@ -48,11 +48,8 @@ public class characterController : MonoBehaviour
             anim.SetBool("Run", false);
         }
 
-        float val = 0f;        
-        val += axisH;
-       
         // Turns up to 250 degrees per second at full horizontal input.
-        transform.Rotate(new Vector3(0,val)* Time.deltaTime * 250);
+        transform.Rotate(new Vector3(0,axisH)* Time.deltaTime * 250);
         // Jumps on every press, even in the air, since there is no ground check.
         if(Input.GetKeyDown(KeyCode.Space)){
             audioSource.Play();

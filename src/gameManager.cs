@@ -34,8 +34,7 @@ public class gameManager : MonoBehaviour
         // One block per cell: a floor at y=0, or a rock raised to y=1.
         for(int i = 0; i < xLength; i++) {
             for(int j = 0; j < zLength; j++){
-                int aa = map[i,j];
-                if(aa == 0)
+                if(map[i,j] == 0)
                     Instantiate(floor, new Vector3(i, 0, j), Quaternion.identity);
                 else
                     Instantiate(rock, new Vector3(i, 1, j), Quaternion.identity);
