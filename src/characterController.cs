@@ -19,7 +19,7 @@ public class characterController : MonoBehaviour
 
     void Update()
     {
-        moove();
+        move();
     }
 
     /// <summary>
@@ -36,7 +36,7 @@ public class characterController : MonoBehaviour
         rb = GetComponent<Rigidbody>();
     }
 
-    void moove(){
+    void move(){
         axisH = Input.GetAxis("Horizontal");
         // Raw vertical input is -1, 0 or 1, so Run toggles without smoothing.
         axisV = Input.GetAxisRaw("Vertical");

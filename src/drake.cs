@@ -4,7 +4,7 @@ public class drake : MonoBehaviour
 {
 
     int x, y, z;
-    int xLength, zLength, yLength;
+    int xLength, zLength, yMin;
 
     [SerializeField]
     GameObject bomb;
@@ -19,7 +19,7 @@ public class drake : MonoBehaviour
     int nbSpawn;
     void Start()
     {
-        getXYlength();
+        getXZlength();
         setXYZ();
     }
 
@@ -41,15 +41,15 @@ public class drake : MonoBehaviour
     }
 
     void setXYZ(){
-        // Lower height bound follows the player; if the player is above y=2, Range(yLength, 10)
-        // returns yLength.
-        yLength = (int)player.transform.position.y + 8;
+        // Lower height bound follows the player; if the player is above y=2, Range(yMin, 10)
+        // returns yMin.
+        yMin = (int)player.transform.position.y + 8;
         x = Random.Range(0, xLength); 
         z = Random.Range(0, zLength); 
-        y = Random.Range(yLength, 10);
+        y = Random.Range(yMin, 10);
     }
 
-    void getXYlength(){
+    void getXZlength(){
         xLength = gameManager.xLength;
         zLength = gameManager.zLength;
     }
